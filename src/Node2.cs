@@ -85,6 +85,7 @@ public class Node2 : NodeBase
         machine.LightSpotAngleA = 27f;
         machine.LightSpotAngleB = 7f;
         machine.LightFocusB = new Vector2(-0.7f, -1);
+        machine.LightColorB = ColorCon.HexToRGB("FFDE58");
 
         Sequence lightChangeSeq = DOTween.Sequence();
         lightChangeSeq.Append(DOTween.To(() => { return machine.LightIntensityA; },
