@@ -51,6 +51,15 @@ public class GameTests {
 	}
 
 	/// <summary>
+	/// Runs the start-up chain and Node1's intro, until the player is in control.
+	/// </summary>
+	static RunningWorld StartAfterIntro(){
+		RunningWorld world = StartRunningGame();
+		Run(8.15f);
+		return world;
+	}
+
+	/// <summary>
 	/// The player enters the exit zone, and the fade and the switch run.
 	/// </summary>
 	static void Enter(RunningWorld world, string zone){
@@ -139,9 +148,8 @@ public class GameTests {
 
 	[Fact]
 	public void ExitZoneFadesTheLightsThenSwitchesToTheNextArea(){
-		RunningWorld world = StartRunningGame();
+		RunningWorld world = StartAfterIntro();
 		SCMachineScript machine = SCMachineScript.self;
-		Run(8.15f);
 		NodeBase node1 = world.curNode;
 		Zone_NextNode zone = Find<Zone_NextNode>("Zone1to2");
 		zone.OnTriggerEnter2D(Find<Collider2D>("CameraArea"));
@@ -165,9 +173,8 @@ public class GameTests {
 
 	[Fact]
 	public void Node2LightBIsYellowAndFollowsThePlayer(){
-		RunningWorld world = StartRunningGame();
+		RunningWorld world = StartAfterIntro();
 		SCMachineScript machine = SCMachineScript.self;
-		Run(8.15f);
 		Enter(world, "Zone1to2");
 		Assert.Equal(yellow, machine.LightColorB.ToString());
 		AssertFollowsPlayer(machine, world.player, new Vector3(1f, -5f, 0f));
@@ -176,9 +183,8 @@ public class GameTests {
 
 	[Fact]
 	public void BridgeEventShowsTheEyesThenRestoresNode2(){
-		RunningWorld world = StartRunningGame();
+		RunningWorld world = StartAfterIntro();
 		SCMachineScript machine = SCMachineScript.self;
-		Run(8.15f);
 		Enter(world, "Zone1to2");
 		Run(2.1f);
 		Event_N2_Bridge bridge = Find<Event_N2_Bridge>("Bridge");
@@ -210,10 +216,9 @@ public class GameTests {
 
 	[Fact]
 	public void Node3LightsBothOrangeAndSendsNode1ToItsSecondStart(){
-		RunningWorld world = StartRunningGame();
+		RunningWorld world = StartAfterIntro();
 		SCMachineScript machine = SCMachineScript.self;
 		try{
-			Run(8.15f);
 			Enter(world, "Zone1to2");
 			Enter(world, "Zone2to3");
 			Assert.IsType<Node3>(world.curNode);
