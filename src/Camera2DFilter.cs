@@ -13,4 +13,9 @@ public class Camera2DFilter : MonoBehaviour {
 		}
 		Graphics.Blit(source, destination, m_Material, 0);
 	}
+
+	// HideAndDontSave keeps the material from being unloaded, so the filter releases it itself.
+	void OnDestroy() {
+		if(m_Material != null) DestroyImmediate(m_Material);
+	}
 }

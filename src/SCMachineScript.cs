@@ -131,8 +131,8 @@ public class SCMachineScript : MonoBehaviour {
 
 			// Only y and z are driven, and the light keeps its current local x.
 			float x = lights[0].transform.localPosition.x;
-			// y = 0.6*v.y + 0.7, so v.y of -1, 0 and 1 give 0.1, 0.7 and 1.3.
-			float y = (LIGHT_Y_MAX - LIGHT_Y_MIN)*value.y + LIGHT_Y_MIN + (LIGHT_Y_MAX - LIGHT_Y_MIN)/2f;
+			// y = 0.3*v.y + 0.7, so v.y of -1, 0 and 1 give 0.4, 0.7 and 1.0.
+			float y = (LIGHT_Y_MAX - LIGHT_Y_MIN)/2f*value.y + LIGHT_Y_MIN + (LIGHT_Y_MAX - LIGHT_Y_MIN)/2f;
 			// z = 0.5*v.x, which spans -0.5 to 0.5.
 			float z = value.x * LIGHT_Z_RANGE;
 
@@ -152,7 +152,7 @@ public class SCMachineScript : MonoBehaviour {
 			lightPositions[1] = value;
 
 			float x = lights[1].transform.localPosition.x;
-			float y = (LIGHT_Y_MAX - LIGHT_Y_MIN)*value.y + LIGHT_Y_MIN + (LIGHT_Y_MAX - LIGHT_Y_MIN)/2f;
+			float y = (LIGHT_Y_MAX - LIGHT_Y_MIN)/2f*value.y + LIGHT_Y_MIN + (LIGHT_Y_MAX - LIGHT_Y_MIN)/2f;
 			float z = value.x * LIGHT_Z_RANGE;
 			
 			lights[1].transform.localPosition = new Vector3(x, y, z);

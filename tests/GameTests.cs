@@ -274,9 +274,9 @@ public class GameTests {
 		SCMachineScript machine = DebugMachine();
 		machine.LightPositionA = new Vector2(2f, -3f);
 		Assert.Equal("(1.00, -1.00)", machine.LightPositionA.ToString());
-		Assert.Equal("(-1.00, 0.10, 0.50)", machine.lights[0].transform.localPosition.ToString());
+		Assert.Equal("(-1.00, 0.40, 0.50)", machine.lights[0].transform.localPosition.ToString());
 		machine.LightPositionB = new Vector2(-0.5f, 1f);
-		Assert.Equal("(1.00, 1.30, -0.25)", machine.lights[1].transform.localPosition.ToString());
+		Assert.Equal("(1.00, 1.00, -0.25)", machine.lights[1].transform.localPosition.ToString());
 
 		machine.LightFocusA = new Vector2(-0.3f, -0.1f);
 		Vector3 aimA = new Vector3(0f, -0.03f, -0.09f) - machine.lights[0].transform.position;

@@ -25,6 +25,8 @@ namespace UnityEngine {
 			if (obj is GameObject gameObject) gameObject.transform.Detach();
 		}
 
+		public static void DestroyImmediate(Object obj) { Destroy(obj); }
+
 		public override string ToString() { return name; }
 	}
 
