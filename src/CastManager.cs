@@ -21,8 +21,7 @@ public class CastManager : MonoBehaviour {
 		// Point filtering keeps the low-resolution pixels hard-edged when the plane is magnified.
 		rt1.filterMode = FilterMode.Point;
 		cam2D.targetTexture = rt1;
-		MeshRenderer foo = plane.GetComponent<MeshRenderer>();
-		foo.material.SetTexture("_MainTex", rt1);
+		plane.GetComponent<MeshRenderer>().material.SetTexture("_MainTex", rt1);
 	}
 
 }
