@@ -28,10 +28,10 @@ public class GameScript : MonoBehaviour {
 	/// </summary>
 	public GameObject addNode(string name){
 		GameObject clip = Resources.Load<GameObject>(name);
-		GameObject inst = (GameObject)GameObject.Instantiate(clip);
+		GameObject inst = GameObject.Instantiate(clip);
 		inst.transform.parent = SCMachineScript.self.world2D.transform;
 		inst.transform.localPosition = Vector3.zero;
-		inst.transform.localScale = new Vector3(1f, 1f, 1f);
+		inst.transform.localScale = Vector3.one;
 		return inst;
 	}
 }

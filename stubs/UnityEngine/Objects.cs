@@ -18,6 +18,8 @@ namespace UnityEngine {
 			return original;
 		}
 
+		public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
+
 		/// <summary>
 		/// Takes the object and its children out of the scene.
 		/// </summary>

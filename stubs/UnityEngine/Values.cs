@@ -26,6 +26,7 @@ namespace UnityEngine {
 	public struct Vector3 {
 		public float x, y, z;
 		public static readonly Vector3 zero = new Vector3(0f, 0f, 0f);
+		public static readonly Vector3 one = new Vector3(1f, 1f, 1f);
 
 		public Vector3(float x, float y, float z) {
 			this.x = x;
