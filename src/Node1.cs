@@ -50,7 +50,7 @@ public class Node1 : NodeBase {
 		tw.Join(DOTween.To(() => machine.LightIntensityB, x => machine.LightIntensityB = x, 6f, 1f));
 		tw.Join(DOTween.To(() => machine.LightFocusB, x => machine.LightFocusB = x, new Vector2(-0.3f, 0.5f), 4f));
 		tw.AppendInterval(1f);
-		tw.Append(DOTween.To(() => title.color, x => title.color = x, new Color(1f, 1f, 1f, 1f), 2f));
+		tw.Append(DOTween.To(() => title.color, x => title.color = x, Color.white, 2f));
 		tw.Append(machine.cam2d.DOOrthoSize(2.5f, 1f));
 		tw.AppendCallback(introEnd);
 	}

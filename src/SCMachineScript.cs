@@ -30,7 +30,7 @@ public class SCMachineScript : MonoBehaviour {
 	private List<Vector2> lightPositions;
 	private List<Vector2> lightFocus;
 	private Vector3 chipPosition;
-	public Vector3 LIGHT_ZERO_POINT = new Vector3(0f,0f, 0f);
+	public Vector3 LIGHT_ZERO_POINT = Vector3.zero;
 
 	public bool debug = false;
 	/// <summary>
