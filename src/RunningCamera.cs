@@ -32,22 +32,22 @@ public class RunningCamera : MonoBehaviour
     {
         // orthographicSize is used as the half-extent on both axes. For example, with size 3 and
         // xMin 0, a player at x=1 gives camera x=3.
-        Vector3 temp = RunningWorld.self.player.transform.position;
-        temp.z = -15f; //camera의 z축위치는 vec.z == -15f여야한다.
+        Vector3 camPosition = RunningWorld.self.player.transform.position;
+        camPosition.z = -15f; //camera의 z축위치는 camPosition.z == -15f여야한다.
 
         // x축 이동 범위 체크
-        if (temp.x - cam2D.orthographicSize < cameraBound.xMin)
-            temp.x = cameraBound.xMin + cam2D.orthographicSize;
-        else if (temp.x + cam2D.orthographicSize > cameraBound.xMax)
-            temp.x = cameraBound.xMax - cam2D.orthographicSize;
+        if (camPosition.x - cam2D.orthographicSize < cameraBound.xMin)
+            camPosition.x = cameraBound.xMin + cam2D.orthographicSize;
+        else if (camPosition.x + cam2D.orthographicSize > cameraBound.xMax)
+            camPosition.x = cameraBound.xMax - cam2D.orthographicSize;
 
         // y축 이동 범위 체크 
-        if (temp.y - cam2D.orthographicSize < cameraBound.yMin)
-            temp.y = cameraBound.yMin + cam2D.orthographicSize;
-        else if (temp.y + cam2D.orthographicSize > cameraBound.yMax)
-            temp.y = cameraBound.yMax - cam2D.orthographicSize;
+        if (camPosition.y - cam2D.orthographicSize < cameraBound.yMin)
+            camPosition.y = cameraBound.yMin + cam2D.orthographicSize;
+        else if (camPosition.y + cam2D.orthographicSize > cameraBound.yMax)
+            camPosition.y = cameraBound.yMax - cam2D.orthographicSize;
 
-        cam2D.transform.position = temp;
+        cam2D.transform.position = camPosition;
 
     }
 }
